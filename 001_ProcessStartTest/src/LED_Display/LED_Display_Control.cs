@@ -115,6 +115,7 @@ namespace LED_Display
         /// </summary>
         private void LED_Grid_Display_Resize(object sender, EventArgs e)
         {
+            if (_LED_Diameter == 0) return;
             if (this.Width%_LED_Diameter != 0)
                 this.Size = new Size(this.Width/_LED_Diameter*_LED_Diameter + 1, this.Height);
 

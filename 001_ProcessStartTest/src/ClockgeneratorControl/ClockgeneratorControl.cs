@@ -85,12 +85,12 @@ namespace ClockgeneratorControl
         {
             if (_SelectStatus.SelectedItem.ToString() == "BCD")
             {
-                //Get the hex number as string
-                string FirstVal = _ValueTrackBar.Value.ToString("X");
+                //Get the decimal number as string
+                string FirstVal = _ValueTrackBar.Value.ToString();
                 int carry = 0;
                 _TrackBarValue = 0;
 
-                //Convert the hex-string to the little endian BCD value
+                //Convert the decimal string to the little endian BCD value
                 for (int i = FirstVal.Length - 1; i >= 0; --i)
                 {
                     int dummy = int.Parse(FirstVal[i].ToString(), System.Globalization.NumberStyles.HexNumber);

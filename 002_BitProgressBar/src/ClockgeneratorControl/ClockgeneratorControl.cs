@@ -297,6 +297,7 @@ namespace ClockgeneratorControl
 
             ValueTrackBar.Hide();
             ValueTrackBar.Maximum = Maximum - 1;
+            ValueTrackBar.Value = Math.Min(ValueTrackBar.Value, Maximum - 1); // Mono keeps a Value above a lowered Maximum
             ValueTrackBar.TickFrequency = (int)Math.Ceiling(Maximum / 16.0); // only 16 Ticks
             ValueTrackBar.LargeChange = (int)Math.Ceiling(Maximum / 64.0); // only 64 Ticks
             ValueTrackBar.Show();

@@ -78,6 +78,11 @@ namespace Tests
 			Assert.StartsWith("ghdl.exe -a \"testbench.vhd\"" + Environment.NewLine + "ghdl.exe -e testbench", result);
 			Assert.DoesNotContain("Error", result);
 			Assert.True(File.Exists(Path.Combine(folder, "work-obj93.cf")));
+
+			// About 78 KB of warnings, more than a pipe holds, must not stop the compiler.
+			File.WriteAllText(Path.Combine(folder, "testbench.vhd"), "entity testbench is end entity;\narchitecture unbound of testbench is\ncomponent part is end component;\nbegin\n"
+				+ string.Concat(Enumerable.Range(1, 400).Select(i => "instance_" + i + ": part;\n")) + "end architecture;\n");
+			Assert.Contains("instance \"instance_400\" of component \"part\" is not bound", ClickForMessage("compileToolStripMenuItem"));
 		}
 
 		[Fact]
@@ -105,6 +110,46 @@ namespace Tests
 
 			Click("startToolStripMenuItem");
 			StartupFormTests.Find<LED_Display_Control>(form, "LED_In").invertLEDAt(new Point(31, 0));
+
+			Stopwatch waited = Stopwatch.StartNew();
+			while (ledOut.getLEDString() != "1" + new string('0', 31) && waited.Elapsed.TotalSeconds < 20)
+				Application.DoEvents();
+			Assert.Equal("1" + new string('0', 31), ledOut.getLEDString());
+		}
+
+		[Fact]
+		public void StartReadsOutputsWhileTheSimulatorFillsStandardError()
+		{
+			// 160 KB of diagnostics on standard error before the first line of outputs.
+			File.WriteAllText(Path.Combine(folder, "testbench.vhd"), @"use std.textio.all;
+entity testbench is
+end entity testbench;
+architecture noisy of testbench is
+	file diagnostics : text open write_mode is ""/dev/stderr"";
+begin
+	process
+		variable l : line;
+	begin
+		for i in 1 to 2000 loop
+			write(l, string'(""a long diagnostic line that the simulator writes while it runs, again and again""));
+			writeline(diagnostics, l);
+		end loop;
+		loop
+			write(l, string'(""00000000000000000000000000000001""));
+			writeline(output, l);
+			exit when endfile(input);
+			readline(input, l);
+			deallocate(l);
+		end loop;
+		wait;
+	end process;
+end architecture noisy;
+");
+			ClickForMessage("compileToolStripMenuItem");
+			form.Show();
+			LED_Display_Control ledOut = StartupFormTests.Find<LED_Display_Control>(form, "LED_Out");
+
+			Click("startToolStripMenuItem");
 
 			Stopwatch waited = Stopwatch.StartNew();
 			while (ledOut.getLEDString() != "1" + new string('0', 31) && waited.Elapsed.TotalSeconds < 20)

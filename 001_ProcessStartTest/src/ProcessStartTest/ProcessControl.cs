@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace ProcessStartTest
@@ -82,6 +83,7 @@ namespace ProcessStartTest
 			{
 				standardOutput = this.process.StandardOutput;
 				standardError = this.process.StandardError;
+				Task<string> errorText = standardError.ReadToEndAsync();
 				while ((line = this.process.StandardOutput.ReadLine()) != null)
 				{
 					if (line != "")
@@ -98,7 +100,7 @@ namespace ProcessStartTest
 					}
 					Thread.Sleep(10);
 				}
-				string fehlertext = "Out:\n" + this.process.StandardOutput.ReadToEnd() + "Error:\n" + this.process.StandardError.ReadToEnd();
+				string fehlertext = "Out:\n" + this.process.StandardOutput.ReadToEnd() + "Error:\n" + errorText.Result;
 				if (fehlertext.Length > 14)
 				{
 					System.Windows.Forms.MessageBox.Show(fehlertext);

@@ -10,6 +10,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
+using System.Threading.Tasks;
 
 
 
@@ -119,18 +120,24 @@ namespace ProcessStartTest
 			Process process = new Process();
 			process.StartInfo = psi;
 			bool started = process.Start();
+			Task<string> outputText = process.StandardOutput.ReadToEndAsync();
+			Task<string> errorText = process.StandardError.ReadToEndAsync();
 			process.WaitForExit();
 			
 			result += psi.FileName + " " + psi.Arguments + Environment.NewLine;
 
-			string output = process.StandardOutput.ReadToEnd();
+			string output = outputText.Result;
 			if (output.Length > 0)
 				result += "Output" + Environment.NewLine + output + Environment.NewLine;
 				
-			string errors = process.StandardError.ReadToEnd();
+			string errors = errorText.Result;
 			if (errors.Length > 0)
 				result += "Error" + Environment.NewLine + errors + Environment.NewLine;
 
+			process.StandardInput.Close();
+			process.StandardOutput.Close();
+			process.StandardError.Close();
+			process.Dispose();
 			return result;
 
 		}

@@ -48,6 +48,13 @@ namespace Tests
 				msb.Text = "31";
 				Assert.Equal("23", msb.Text);
 				Assert.Equal((1 << 24) - 1, Find<ProgressBar>(bar, "progressBar").Maximum);
+
+				// Over 24 bits and over 31 at once: both limits hold.
+				msb.Text = "40";
+				Assert.Equal("23", msb.Text);
+				Find<TextBox>(bar, "textLSB").Text = "35";
+				Assert.Equal("31", Find<TextBox>(bar, "textLSB").Text);
+				Assert.Equal((1 << 9) - 1, Find<ProgressBar>(bar, "progressBar").Maximum);
 			}
 		}
 

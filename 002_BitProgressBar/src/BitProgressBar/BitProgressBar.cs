@@ -62,15 +62,16 @@ namespace BitProgressBar
             {
                 int Border = Bits - 24;
                 if (MSB > LSB)
-                    ChangeText(textMSB,MSB - Border);
+                    ChangeText(textMSB,MSB -= Border);
                 else
-                    ChangeText(textLSB,LSB - Border);
+                    ChangeText(textLSB,LSB -= Border);
                 Bits = 24;
             }
             if (MSB > 31) // Max 32 Bits
-                ChangeText(textMSB,31);
+                ChangeText(textMSB,MSB = 31);
             if (LSB > 31) // Max32Bits
-                ChangeText(textLSB,31);
+                ChangeText(textLSB,LSB = 31);
+            Bits = Math.Abs(MSB - LSB) + 1;
 
             int Maximum = (int)Math.Round(Math.Pow(2, Bits));
             progressBar.Hide();
@@ -128,7 +129,8 @@ namespace BitProgressBar
             {
                 MSB = int.Parse(textMSB.Text);
                 LSB = int.Parse(textLSB.Text);
-				InD = InD.Substring(LSB, MSB - LSB + 1);
+				InD = InD.PadRight(Math.Max(MSB, LSB) + 1, '0'); // missing high bits are 0
+				InD = InD.Substring(Math.Min(MSB, LSB), Math.Abs(MSB - LSB) + 1);
             }
             catch (Exception){
                 progressBar.Value = 0;

@@ -223,7 +223,7 @@ namespace ClockgeneratorControl
 				Trackbar = new String('0',Length-Trackbar.Length) + Trackbar;
 			}
 			else
-				Trackbar = Trackbar.Substring(0,Length);
+				Trackbar = Trackbar.Substring(Trackbar.Length-Length);
 
 			char[] charArray = Trackbar.ToCharArray();
 			System.Array.Reverse((Array)charArray);
@@ -269,15 +269,16 @@ namespace ClockgeneratorControl
             {
                 int Border = Bits - 24;
                 if (MSB > LSB)
-                    ChangeText(textMSB, MSB - Border);
+                    ChangeText(textMSB, MSB -= Border);
                 else
-                    ChangeText(textLSB, LSB - Border);
+                    ChangeText(textLSB, LSB -= Border);
                 Bits = 24;
             }
             if (MSB > 31) // Max 32 Bits
-                ChangeText(textMSB, 31);
+                ChangeText(textMSB, MSB = 31);
             if (LSB > 31) // Max32Bits
-                ChangeText(textLSB, 31);
+                ChangeText(textLSB, LSB = 31);
+            Bits = Math.Abs(MSB - LSB) + 1;
 
             int Maximum = (int)Math.Round(Math.Pow(2, Bits));
             if (SelectStatus.SelectedItem.ToString() == "BCD")

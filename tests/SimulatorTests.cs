@@ -118,9 +118,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void StartReadsOutputsWhileTheSimulatorFillsStandardError()
+		public void StartReadsOutputsWhileTheSimulatorWritesDiagnostics()
 		{
-			// 160 KB of diagnostics on standard error before the first line of outputs.
+			// 160 KB of diagnostics on standard error, and a report (ghdl writes it to standard
+			// output), before the first line of outputs.
 			File.WriteAllText(Path.Combine(folder, "testbench.vhd"), @"use std.textio.all;
 entity testbench is
 end entity testbench;
@@ -134,6 +135,7 @@ begin
 			write(l, string'(""a long diagnostic line that the simulator writes while it runs, again and again""));
 			writeline(diagnostics, l);
 		end loop;
+		report ""run 1 starts"";
 		loop
 			write(l, string'(""00000000000000000000000000000001""));
 			writeline(output, l);

@@ -220,7 +220,7 @@ namespace LED_Display
         /// <param name="Val">Value of the string</param>
         public void setAllLEDs(String Val)
         {
-            for (int i = 0; i < Val.Length; i++)
+            for (int i = 0; i < Val.Length && i < _Grid.Length; i++)
             {
                 //Calculate the point
                 int y = i / LEDsWide;

@@ -65,7 +65,6 @@ namespace BitProgressBar
                     ChangeText(textMSB,MSB -= Border);
                 else
                     ChangeText(textLSB,LSB -= Border);
-                Bits = 24;
             }
             if (MSB > 31) // Max 32 Bits
                 ChangeText(textMSB,MSB = 31);

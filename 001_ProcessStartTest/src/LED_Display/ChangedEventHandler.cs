@@ -1,7 +1,4 @@
 using System;
-using System.Windows.Forms;
-using LED_Display;
-using ProcessStartTest;
 
 namespace LED_Display
 {

@@ -9,21 +9,8 @@ namespace ProcessStartTest
 {
 	public class ProcessControl : Form
 	{
-		private ProcessControl.SimulationChangeHandler simulationChanged;
 		public delegate void SimulationChangeHandler(object Value, SimulationEventArgs e);
-		public event ProcessControl.SimulationChangeHandler SimulationChange
-		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			add
-			{
-				this.simulationChanged = (ProcessControl.SimulationChangeHandler)System.Delegate.Combine(this.simulationChanged, value);
-			}
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-			remove
-			{
-				this.simulationChanged = (ProcessControl.SimulationChangeHandler)System.Delegate.Remove(this.simulationChanged, value);
-			}
-		}
+		public event SimulationChangeHandler SimulationChange;
 		private Process process = null;
 		private string ControlStatus = "";
 		public ProcessControl()
@@ -92,9 +79,9 @@ namespace ProcessStartTest
 						if (oldline != line)
 						{
 							oldline = line;
-							if (this.simulationChanged != null)
+							if (this.SimulationChange != null)
 							{
-								this.simulationChanged(this, new SimulationEventArgs(line));
+								this.SimulationChange(this, new SimulationEventArgs(line));
 							}
 						}
 					}

@@ -59,7 +59,7 @@ namespace Tests
 			{
 				string line = "1" + new string('0', 29) + "11";
 
-				form.SimulatonChanged(null, new SimulationEventArgs(line));
+				form.SimulationChanged(null, new SimulationEventArgs(line));
 
 				// LED_Out shows bit 31 first; getLEDString gives bit 0 first.
 				Assert.Equal(new string(line.Reverse().ToArray()), Find<LED_Display_Control>(form, "LED_Out").getLEDString());

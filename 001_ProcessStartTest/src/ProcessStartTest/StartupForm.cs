@@ -22,18 +22,18 @@ namespace ProcessStartTest
 		ProcessControl pCont;
 		string appPath;
 		
-		public delegate void ControlChangeHandler(object Value, SimulationEventArgs timeInformation);
+		public delegate void ControlChangeHandler(object Value, SimulationEventArgs e);
 		
-		ControlChangeHandler c;
+		ControlChangeHandler controlChange;
 		
 		/// <summary>
-		/// Explicit accessors over the private delegate c let Changed test it for null and call it
-		/// directly.
+		/// Explicit accessors over the private delegate controlChange let Changed test it for null and
+		/// call it directly.
 		/// </summary>
 		public event ControlChangeHandler ControlChange
 		{
-			add {c += value;}
-			remove {c -= value;}
+			add {controlChange += value;}
+			remove {controlChange -= value;}
 		}
 		
 		public   StartupForm()
@@ -48,16 +48,16 @@ namespace ProcessStartTest
 			Environment.SetEnvironmentVariable("PATH", s);
 
 			pCont = new ProcessControl();
-			pCont.SimulationChange += new ProcessControl.SimulationChangeHandler(this.SimulatonChanged);
+			pCont.SimulationChange += new ProcessControl.SimulationChangeHandler(this.SimulationChanged);
 		}
 		
-		public void SimulatonChanged(object sender, EventArgs e)
+		public void SimulationChanged(object sender, EventArgs e)
 		{
 			// SimulationChange may arrive on another thread, so Invoke re-enters this method on
 			// the UI thread and blocks until it finishes.
 			if (this.InvokeRequired)
 			{
-				EventHandler d = new EventHandler(this.SimulatonChanged);
+				EventHandler d = new EventHandler(this.SimulationChanged);
 				
 				this.Invoke(d, new object[] {sender, e});
 
@@ -94,9 +94,9 @@ namespace ProcessStartTest
 			
 			// call out
 			
-			if (c != null)
+			if (controlChange != null)
 			{
-				c(this, new SimulationEventArgs(v));
+				controlChange(this, new SimulationEventArgs(v));
 			}
 			
 		}
@@ -119,7 +119,7 @@ namespace ProcessStartTest
 			psi.RedirectStandardOutput = true;
 			Process process = new Process();
 			process.StartInfo = psi;
-			bool started = process.Start();
+			process.Start();
 			Task<string> outputText = process.StandardOutput.ReadToEndAsync();
 			Task<string> errorText = process.StandardError.ReadToEndAsync();
 			process.WaitForExit();

@@ -55,15 +55,15 @@ namespace ClockgeneratorControl
             CheckBoxTimerCheckedChanged(null, EventArgs.Empty);
         }
 
-        private void LED_Grid_Display_Load(object sender, EventArgs e)
+        private void ClockgeneratorControlLoad(object sender, EventArgs e)
         {
         }
 
-        private void LED_Grid_Display_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
+        private void ClockgeneratorControlPaint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
         }
 
-        private void LED_Grid_Display_Resize(object sender, EventArgs e)
+        private void ClockgeneratorControlResize(object sender, EventArgs e)
         {
         }
 
@@ -86,20 +86,20 @@ namespace ClockgeneratorControl
             if (_SelectStatus.SelectedItem.ToString() == "BCD")
             {
                 //Get the decimal number as string
-                string FirstVal = _ValueTrackBar.Value.ToString();
+                string decimalString = _ValueTrackBar.Value.ToString();
                 int carry = 0;
                 _TrackBarValue = 0;
 
                 //Convert the decimal string to the little endian BCD value
-                for (int i = FirstVal.Length - 1; i >= 0; --i)
+                for (int i = decimalString.Length - 1; i >= 0; --i)
                 {
-                    int dummy = int.Parse(FirstVal[i].ToString(), System.Globalization.NumberStyles.HexNumber);
-                    dummy += carry;
-                    carry = dummy/10;
-                    dummy %= 10;
-                    _TrackBarValue += dummy*(int) Math.Pow(16, FirstVal.Length - i - 1);
+                    int digit = int.Parse(decimalString[i].ToString(), System.Globalization.NumberStyles.HexNumber);
+                    digit += carry;
+                    carry = digit/10;
+                    digit %= 10;
+                    _TrackBarValue += digit*(int) Math.Pow(16, decimalString.Length - i - 1);
                 }
-                _TrackBarValue += carry*(int) Math.Pow(16, FirstVal.Length);
+                _TrackBarValue += carry*(int) Math.Pow(16, decimalString.Length);
             }
             else
             {
@@ -356,9 +356,9 @@ namespace ClockgeneratorControl
             this.DoubleBuffered = true;
             this.Name = "ClockgeneratorControl";
             this.Size = new System.Drawing.Size(450, 123);
-            this.Load += new System.EventHandler(this.LED_Grid_Display_Load);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.LED_Grid_Display_Paint);
-            this.Resize += new System.EventHandler(this.LED_Grid_Display_Resize);
+            this.Load += new System.EventHandler(this.ClockgeneratorControlLoad);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.ClockgeneratorControlPaint);
+            this.Resize += new System.EventHandler(this.ClockgeneratorControlResize);
             ((System.ComponentModel.ISupportInitialize)(this._ValueTrackBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this._SpeedTrackBar)).EndInit();
             this.ResumeLayout(false);

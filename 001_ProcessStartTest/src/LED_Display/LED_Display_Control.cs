@@ -76,9 +76,9 @@ namespace LED_Display
                     else
                         display.FillRectangle(getBrush(x, y), r);
 
-                    int Cout = LEDsWide*LEDsHigh - (LEDsHigh - y - 1)*LEDsWide - x - 1;
+                    int bitNumber = LEDsWide*LEDsHigh - (LEDsHigh - y - 1)*LEDsWide - x - 1;
 
-                    display.DrawString(Cout.ToString(), new Font("Arial", 6), getInvBrush(x, y), r.Left, r.Top);
+                    display.DrawString(bitNumber.ToString(), new Font("Arial", 6), getInvBrush(x, y), r.Left, r.Top);
                 }
             }
         }

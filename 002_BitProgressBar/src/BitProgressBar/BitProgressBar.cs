@@ -34,7 +34,7 @@ namespace BitProgressBar
         {
             int CursorPos = box.SelectionStart;
             box.Text = Value.ToString();
-            if (((TextBox)box).Text.Length > 0) ((TextBox)box).SelectionStart = Math.Min(CursorPos, ((TextBox)box).Text.Length); // and then fix the cursor position if possible
+            if (box.Text.Length > 0) box.SelectionStart = Math.Min(CursorPos, box.Text.Length); // and then fix the cursor position if possible
         }
 
         private void CalcBorder()
@@ -82,7 +82,6 @@ namespace BitProgressBar
 		private void TextMSBKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			OnKeyPress(e); // to change the calling order during editing
-			string KeyChar = e.KeyChar.ToString();
 			if (!(
 				(Char.IsDigit(e.KeyChar)) || // 0,1,...9
 				(e.KeyChar== (char)8) // 8..Backspace
@@ -95,7 +94,6 @@ namespace BitProgressBar
 		private void TextLSBKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			OnKeyPress(e); // to change the calling order during editing
-			string KeyChar = e.KeyChar.ToString();
 			if (!(
 				(Char.IsDigit(e.KeyChar)) || // 0,1,...9
 				(e.KeyChar== (char)8) // 8..Backspace
@@ -119,7 +117,7 @@ namespace BitProgressBar
 		{
 			// reverse!
 			char[] charArray = InD.ToCharArray();
-            System.Array.Reverse((Array)charArray);
+            System.Array.Reverse(charArray);
 			InD = new string(charArray);
 			int MSB;
 			int LSB;

@@ -119,7 +119,7 @@ namespace ClockgeneratorControl
 			for (int I = DezString.Length-1; I >= 0; I--)
 			{
 				int RestWert = int.Parse(DezString[I].ToString());
-				RestWert *= (int)Math.Pow(16,(double)(DezString.Length-I-1));
+				RestWert *= (int)Math.Pow(16,DezString.Length-I-1);
 				result += RestWert;
 			}
 			return result;
@@ -226,7 +226,7 @@ namespace ClockgeneratorControl
 				Trackbar = Trackbar.Substring(Trackbar.Length-Length);
 
 			char[] charArray = Trackbar.ToCharArray();
-			System.Array.Reverse((Array)charArray);
+			System.Array.Reverse(charArray);
 			Input = Input.Remove(MSB,Length);
 			return Input.Insert(MSB,new string(charArray));
 		}
@@ -240,7 +240,7 @@ namespace ClockgeneratorControl
         {
             int CursorPos = box.SelectionStart;
             box.Text = Value.ToString();
-            if (((TextBox)box).Text.Length > 0) ((TextBox)box).SelectionStart = Math.Min(CursorPos, ((TextBox)box).Text.Length); // and then fix the cursor position if possible
+            if (box.Text.Length > 0) box.SelectionStart = Math.Min(CursorPos, box.Text.Length); // and then fix the cursor position if possible
         }
 
         private void CalcBorder()
@@ -308,7 +308,6 @@ namespace ClockgeneratorControl
         private void TextMSBKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			OnKeyPress(e); // to change the calling order during editing
-			string KeyChar = e.KeyChar.ToString();
 			if (!(
 				(Char.IsDigit(e.KeyChar)) || // 0,1,...9
 				(e.KeyChar== (char)8) // 8..Backspace
@@ -321,7 +320,6 @@ namespace ClockgeneratorControl
 		private void TextLSBKeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			OnKeyPress(e); // to change the calling order during editing
-			string KeyChar = e.KeyChar.ToString();
 			if (!(
 				(Char.IsDigit(e.KeyChar)) || // 0,1,...9
 				(e.KeyChar== (char)8) // 8..Backspace

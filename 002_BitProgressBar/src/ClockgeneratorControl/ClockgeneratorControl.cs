@@ -129,7 +129,7 @@ namespace ClockgeneratorControl
 		public void ValueChanged()
 		{
 			if (AktivCalc) return;
-            int BinaryLength, DezimalLength, HexMaximum;
+            int BinaryLength, DezimalLength, HexLength;
             
             try
             {
@@ -138,7 +138,7 @@ namespace ClockgeneratorControl
                 // Abspeichern
                 DezimalLength = (int)Math.Ceiling(Math.Log10(2) * Bits);
                 BinaryLength = Bits;
-                HexMaximum = (int)Math.Ceiling((Bits / 4.0));
+                HexLength = (int)Math.Ceiling((Bits / 4.0));
             }
             catch (Exception)
             {
@@ -146,7 +146,7 @@ namespace ClockgeneratorControl
                 // Positionen auf volle Länge
                 DezimalLength = (int)Math.Ceiling(Math.Log10(ValueTrackBar.Maximum));
                 BinaryLength = (int)Math.Ceiling(Math.Log(ValueTrackBar.Maximum, 2));
-                HexMaximum = (int)Math.Ceiling(Math.Log(ValueTrackBar.Maximum, 16));
+                HexLength = (int)Math.Ceiling(Math.Log(ValueTrackBar.Maximum, 16));
             }
             
 			//Triggern des EventHandlers für die Anzeige
@@ -163,7 +163,7 @@ namespace ClockgeneratorControl
 				else TrackBarValue = ValueTrackBar.Value;
 
 			TextBox.Text = InsertPoints(TrackBarValue.ToString("D"),DezimalLength) + "d " +
-				InsertPoints(TrackBarValue.ToString("X"),HexMaximum) + "h  " +
+				InsertPoints(TrackBarValue.ToString("X"),HexLength) + "h  " +
 				InsertPoints(Convert.ToString(TrackBarValue,2),BinaryLength) + "b      " +
 				ValueTrackBar.Value.ToString("D5");
 
@@ -195,23 +195,23 @@ namespace ClockgeneratorControl
 
 		public string insertString(string Input)
 		{
-            if (!(SelectStatus.Items[SelectStatus.SelectedIndex].ToString() != "Off")) return Input;
-            int MSB, Length;
+            if (SelectStatus.Items[SelectStatus.SelectedIndex].ToString() == "Off") return Input;
+            int Start, Length;
 			try
 			{
 
-				MSB = Math.Min(int.Parse(textMSB.Text), int.Parse(textLSB.Text));
+				Start = Math.Min(int.Parse(textMSB.Text), int.Parse(textLSB.Text));
 				Length = Math.Abs(int.Parse(textMSB.Text) - int.Parse(textLSB.Text)) + 1;
 									
 			}catch (Exception){
 				return Input;
 			}
 			
-			if (Input.Length < MSB + Length) 
+			if (Input.Length < Start + Length) 
 			{
-				if (Input.Length < MSB)
-					MSB=Input.Length-1;
-				Length=Input.Length-MSB;
+				if (Input.Length < Start)
+					Start=Input.Length-1;
+				Length=Input.Length-Start;
 			}
 
 
@@ -227,8 +227,8 @@ namespace ClockgeneratorControl
 
 			char[] charArray = Trackbar.ToCharArray();
 			System.Array.Reverse(charArray);
-			Input = Input.Remove(MSB,Length);
-			return Input.Insert(MSB,new string(charArray));
+			Input = Input.Remove(Start,Length);
+			return Input.Insert(Start,new string(charArray));
 		}
 
         /// <summary>
@@ -286,11 +286,11 @@ namespace ClockgeneratorControl
                 string Max = Maximum.ToString("X");
                 for (int I = 0; I < Max.Length; I++)
                 {
-                    char Val = Max[I];
-                    int Val2 = int.Parse(Val.ToString(), System.Globalization.NumberStyles.HexNumber);
+                    char HexDigit = Max[I];
+                    int Digit = int.Parse(HexDigit.ToString(), System.Globalization.NumberStyles.HexNumber);
 
-                    if (Val2 > 9) Val2 = 9;
-                    MaxInHex += Val2.ToString();
+                    if (Digit > 9) Digit = 9;
+                    MaxInHex += Digit.ToString();
                 }
                 Maximum = int.Parse(MaxInHex); // we got a Dezimal Number here
             }
